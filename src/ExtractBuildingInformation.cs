@@ -51,8 +51,7 @@ public class ExtractBuildingInformation
     {
         int startIndex = line.IndexOf(tagStart);
         int endIndex = line.IndexOf(tagEnd);
-        // The extra minus one drops the character just before tagEnd as well as tagEnd itself.
-        int totIndex = endIndex - startIndex - 1;
+        int totIndex = endIndex - startIndex;
 
         // Replace removes tagStart from the front of the slice, leaving only the text between the
         // tags.
