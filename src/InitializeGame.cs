@@ -10,9 +10,9 @@ public class InitializeGame : MonoBehaviour {
 	public enum Mode{SCAVENGER,TOUR,NONE};//enum to hold which mode to start the game on if 2 then neither
 	public Mode gameMode = Mode.NONE;
 	/// <summary>
-	/// Only the first 11 of the 16 billboard names are used by the tour and tag loops.
+	/// One per billboard name, building menu entry and line of the selection file.
 	/// </summary>
-	private const int BUILDING_COUNT = 11;
+	private const int BUILDING_COUNT = 16;
 	private bool toggleMode;
 	public List<Transform> items;
 	public Transform item1;
@@ -133,7 +133,7 @@ public class InitializeGame : MonoBehaviour {
 			break;
 		}
 		setControls();
-		// Runs in both modes. Each of the 11 billboards fetches the page again with its own
+		// Runs in both modes. Each of the 16 billboards fetches the page again with its own
 		// markers.
 		setBillboardTags();
 	}
