@@ -37,9 +37,9 @@ public class ItemCount : MonoBehaviour {
 	}
 
 	void OnGUI(){
-		// Hidden until activateGameComp sets SHunt. It shows once the count reaches 2 and
+		// Hidden until activateGameComp sets SHunt. It shows once all six items are stored and
 		// RecordCheck reports the table ready.
-		if(SHunt && itemCounter == 2 && recordFinished){
+		if(SHunt && itemCounter == 6 && recordFinished){
 			GUI.Box (new Rect (Screen.width/2-250, Screen.height/2-200, Screen.width/2-200, Screen.height/2+10),"All items collected\n Game Over");
 			GUI.Label (new Rect(Screen.width/2-150,Screen.height/2-150,280,30),"Rank\t\t\t\t\tName\t\t\t\t\tTime");
 
