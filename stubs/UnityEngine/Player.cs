@@ -84,8 +84,7 @@ namespace UnityEngine
             foreach (Object obj in destroyQueue)
             {
                 obj.destroyed = true;
-                GameObject gameObject = obj as GameObject;
-                if (gameObject != null)
+                if (obj is GameObject gameObject)
                 {
                     gameObject.components.ForEach(c => c.destroyed = true);
                     objects.Remove(gameObject);
