@@ -25,6 +25,7 @@ public static class Host
         Engine.SceneLoader = Scenes.Load;
         Scenes.Load("Main_Menu");
         Engine.RunFrame();
+        PrintScreen();
     }
 
     /// <summary>Runs one command, then one frame more, and prints what that frame's GUI drew.</summary>
@@ -49,6 +50,11 @@ public static class Host
         }
         if (Engine.QuitRequested) return;
         Engine.RunFrame();
+        PrintScreen();
+    }
+
+    private static void PrintScreen()
+    {
         Engine.Controls.ForEach(control => Console.WriteLine(control.Replace("\n", "\\n")));
     }
 
