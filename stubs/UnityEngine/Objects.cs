@@ -61,7 +61,6 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)components[0]; } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public bool activeSelf { get { return active; } }
 
         public void SetActive(bool value) { active = value; }
 

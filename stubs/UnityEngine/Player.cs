@@ -108,6 +108,7 @@ namespace UnityEngine
             SceneLoader(level);
         }
 
+        /// <summary>Enabled behaviours of active objects, each checked as the loop reaches it.</summary>
         private static IEnumerable<MonoBehaviour> Behaviours()
         {
             return objects.ToArray().Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled && b);
@@ -115,8 +116,8 @@ namespace UnityEngine
 
         private static void Broadcast(string message)
         {
-            foreach (MonoBehaviour behaviour in Behaviours())
-                if (behaviour.started && behaviour.enabled && behaviour.gameObject.active) Send(behaviour, message);
+            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
+                Send(behaviour, message);
         }
 
         /// <summary>The object under the cursor at the screen's centre gets the mouse messages.</summary>
