@@ -81,6 +81,9 @@ namespace UnityEngine
 
         private static void EndOfFrame()
         {
+            string level = levelToLoad;
+            levelToLoad = null;
+            if (level != null) destroyQueue.AddRange(objects);
             foreach (Object obj in destroyQueue)
             {
                 obj.destroyed = true;
@@ -95,15 +98,7 @@ namespace UnityEngine
                 }
             }
             destroyQueue.Clear();
-            if (levelToLoad == null) return;
-            string level = levelToLoad;
-            levelToLoad = null;
-            foreach (GameObject gameObject in objects)
-            {
-                gameObject.destroyed = true;
-                gameObject.components.ForEach(c => c.destroyed = true);
-            }
-            objects.Clear();
+            if (level == null) return;
             underMouse = null;
             SceneLoader(level);
         }
@@ -111,7 +106,7 @@ namespace UnityEngine
         /// <summary>Enabled behaviours of active objects, each checked as the loop reaches it.</summary>
         private static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return objects.ToArray().Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled && b);
+            return objects.ToArray().Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled);
         }
 
         private static void Broadcast(string message)
