@@ -129,6 +129,16 @@ public class BuildingMenu : MonoBehaviour
 	
 	void Update()
 	{
+		// Cleared before builSel is filled, so this frame's count is already 0.
+		if (resetBldg)
+		{
+			for (int i = 0; i < BUILDING_COUNT; i++)
+			{
+				building[i] = false;
+			}
+			resetBldg = false;
+		}
+		
 		//Adds up the building counter to check if below 1 or ausres its not above 5
 		for (int i = 0; i < BUILDING_COUNT; i++)
 		{
@@ -141,17 +151,6 @@ public class BuildingMenu : MonoBehaviour
 			{
 				builSel[i] = 0;
 			}
-		}
-		
-		// builSel was filled before this reset, so this frame's count still includes the cleared
-		// choices. The next Update brings it to 0.
-		if (resetBldg)
-		{
-			for (int i = 0; i < BUILDING_COUNT; i++)
-			{
-				building[i] = false;
-			}
-			resetBldg = false;
 		}
 		
 		//Number of buildings selected

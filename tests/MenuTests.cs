@@ -32,8 +32,9 @@ public class MenuTests : GameTest
         Assert.Equal(5, shown.Split('\n').Count(line => line.StartsWith("Toggle: [x]")));
         Assert.DoesNotContain("Toggle: [ ]", shown);
 
-        Assert.Contains("Label: 0\n", Run("click Reset Buildings", "wait 0.02"));
-        Assert.Equal(16, Run("wait 0.02").Split('\n').Count(line => line.StartsWith("Toggle: [ ]")));
+        string reset = Run("click Reset Buildings");
+        Assert.Contains("Label: 0\n", reset);
+        Assert.Equal(16, reset.Split('\n').Count(line => line.StartsWith("Toggle: [ ]")));
         Run("click Back");
         Assert.NotNull(GameObject.Find("Menu"));
 
