@@ -106,13 +106,14 @@ public class DisplayBuildingInfo : MonoBehaviour {
 			GUI.Box(guiBox, " ",style);
 			showBuildingInfo();
 			// Removes this building's highlight and lowers the remaining count only when a light
-			// index was assigned, since -1 means none. It then undoes the freeze applied in
-			// OnMouseUp.
+			// index was assigned, since -1 means none, and leaves it -1. It then undoes the freeze
+			// applied in OnMouseUp.
 			if(GUI.Button(new Rect(Screen.width/2-100,Screen.height/2+240,200,30),"Continue")){
 				Debug.Log("Light Number: " + light);
 				if(light != -1){
 					Destroy(GameObject.Find("SelBuilding" + light));
 					GameObject.Find("GUI").GetComponent<DisplayBuildingCount>().subtractCounter();
+					light = -1;
 				}
 				Time.timeScale = 1;
 				GameObject.Find("Main Camera").GetComponent<MouseLook>().enabled = true;

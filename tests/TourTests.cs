@@ -51,6 +51,8 @@ public class TourTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.True(Find<MouseLook>("Main Camera").enabled);
         Assert.Null(GameObject.Find("SelBuilding4"));
+        Run("mouse", "click Continue", "wait 0.1");
+        Assert.Equal(1, Time.timeScale);
 
         Transform player = GameObject.Find("Main Camera").transform;
         Run("goto TravisBillboard");
