@@ -37,8 +37,8 @@ public class DisplayBuildingCount : MonoBehaviour {
 			buildingCounter = -1;
 		}
 
-		// Polled on every OnGUI call, from RecordCheck on the object named "GUI".
-		if (recordCheckComplete())
+		// Polled on every OnGUI call of the tour, from RecordCheck on the object named "GUI".
+		if (VRTour && recordCheckComplete())
 		{
 			//disable mouse look when menu is up
 			GameObject m = GameObject.Find("Main Camera");

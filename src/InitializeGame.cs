@@ -58,6 +58,7 @@ public class InitializeGame : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Time.timeScale = 1;
+		GameObject.Find("Main Camera").GetComponent<MainPlayer>().dumpInventory();
 
 		// One "true"/"false" line per building, in billboardName order.
 		textFile = "C:\\Users\\player\\Schools\\Campus\\Senior Project\\BuildSelInfo.txt";

@@ -63,9 +63,9 @@ public class ScavengerTimer : MonoBehaviour
 			guiTime = maxTime - (Time.time - startTime);
 			
 			// grabs time in minutes, seconds, and fractions of second
-			int minutes = Convert.ToInt32(guiTime)/60;
-			// Convert.ToInt32 rounds rather than truncates: 59.6 s shows as 01:00.
-			int seconds = Convert.ToInt32(guiTime)%60;
+			int minutes = (int)guiTime/60;
+			// Whole minutes and seconds truncate: 59.6 s shows as 00:59.
+			int seconds = (int)guiTime%60;
 			int fraction = Convert.ToInt32(guiTime*100)%100;
 			
 			textTime = String.Format ("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);

@@ -28,8 +28,8 @@ public class TourTimer : MonoBehaviour
 			guiTime = Time.time - startTime;
 			
 			// grabs time in minutes, seconds, and fractions of second
-			int minutes = Convert.ToInt32(guiTime)/60;
-			int seconds = Convert.ToInt32(guiTime)%60;
+			int minutes = (int)guiTime/60;
+			int seconds = (int)guiTime%60;
 			// Hundredths, shown as three digits: 75.25 s displays as 01:15:025.
 			int fraction = Convert.ToInt32(guiTime*100)%100;
 			

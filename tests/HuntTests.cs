@@ -77,7 +77,9 @@ public class HuntTests : GameTest
         Assert.Contains("on raking 2", Store("Paper"));
         Assert.Equal(0, Time.timeScale);
         Run("type Kim");
-        Assert.Contains("Box: All items collected\\n Game Over", Run("click Continue"));
+        string table = Run("click Continue");
+        Assert.Contains("Box: All items collected\\n Game Over", table);
+        Assert.DoesNotContain("Building Search Complete", table);
 
         string[] lines = Lines(ScoreFile);
         Assert.Equal(new[] { "Ann", "Kim", "Bob", "Cid", "Dee" }, Enumerable.Range(0, 5).Select(i => lines[4 * i]));
@@ -85,13 +87,16 @@ public class HuntTests : GameTest
         Assert.InRange(int.Parse(lines[6]), 1, 29);
 
         Assert.Contains("Label:  2.\t\t\t\t\t       Kim\t\t\t\t\t00:", Run("click Go To Main Menu", "click Scavenger Hunt"));
+        Assert.DoesNotContain("Button: 1\n", Run("click Start Game"));
     }
 
     [Fact]
     public void TheCountdownEndsTheHuntWhenTimeIsUp()
     {
         StartHunt("5 minutes");
-        Assert.DoesNotContain("Times up", Run("wait 299"));
+        string last = Run("wait 299");
+        Assert.DoesNotContain("Times up", last);
+        Assert.Contains("Box: 00:00:", last);
         Assert.Contains("Box: Times up\\n Game Over", Run("wait 2"));
         Assert.Equal(0, Time.timeScale);
         Assert.False(Find<MouseLook>("Main Camera").enabled);
