@@ -19,7 +19,7 @@ public static class Host
     {
         foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
         {
-            string path = Scenes.GameFolder + Path.GetFileName(file);
+            string path = Path.GetFileName(file);
             if (!File.Exists(path)) File.Copy(file, path);
         }
         Engine.SceneLoader = Scenes.Load;

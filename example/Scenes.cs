@@ -6,9 +6,6 @@ using UnityEngine;
 
 public static class Scenes
 {
-    /// <summary>Where the game keeps its time limit and record tables (a plain file name here).</summary>
-    public const string GameFolder = @"C:\Users\player\Documents\ScavengerHunt\";
-
     /// <summary>The billboards as InitializeGame names them, in the building menu's order.</summary>
     public static readonly string[] Billboards = {
         "AnsariBillboard", "ClarkAdminBillboard", "FradsenHumBillboard", "GretchellBillboard",

@@ -20,7 +20,7 @@ public class BuildingMenu : MonoBehaviour
 	private bool resetBldg;
 	private bool startEnabled;
 
-	private string textFile = "C:\\Users\\player\\Schools\\Campus\\Senior Project\\BuildSelInfo.txt";
+	private string textFile = "BuildSelInfo.txt";
 
 	// The texture background to display in the menu
 	public Texture2D background;

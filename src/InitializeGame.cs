@@ -61,7 +61,7 @@ public class InitializeGame : MonoBehaviour {
 		GameObject.Find("Main Camera").GetComponent<MainPlayer>().dumpInventory();
 
 		// One "true"/"false" line per building, in billboardName order.
-		textFile = "C:\\Users\\player\\Schools\\Campus\\Senior Project\\BuildSelInfo.txt";
+		textFile = "BuildSelInfo.txt";
 
 		#region Variable Initialization
 		building = new bool[BUILDING_COUNT];//boolean array based on the data grabbed from the menu processing file
@@ -105,7 +105,7 @@ public class InitializeGame : MonoBehaviour {
 		#endregion
 		
 		#region Extract Mode
-		StreamReader wf = new StreamReader("C:\\Users\\player\\Schools\\Campus\\Senior Project\\Mode.txt");
+		StreamReader wf = new StreamReader("Mode.txt");
 		
 		string line = wf.ReadLine();
 		

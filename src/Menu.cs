@@ -19,7 +19,7 @@ public class Menu : MonoBehaviour {
 			// InitializeGame reads this first line with Convert.ToBoolean, so it must stay "true"
 			// or "false".
 			mode = "false";
-			StreamWriter writeFile = new StreamWriter("C:\\Users\\player\\Schools\\Campus\\Senior Project\\Mode.txt");
+			StreamWriter writeFile = new StreamWriter("Mode.txt");
 			
 			writeFile.WriteLine(mode);
 			
@@ -32,7 +32,7 @@ public class Menu : MonoBehaviour {
 		if(GUI.Button(new Rect(Screen.width/2-100,Screen.height/2 + 40,200,30), "Scavenger Hunt")){
 			mode = "true";
 
-			StreamWriter writeFile = new StreamWriter("C:\\Users\\player\\Schools\\Campus\\Senior Project\\Mode.txt");
+			StreamWriter writeFile = new StreamWriter("Mode.txt");
 
 			writeFile.WriteLine(mode);
 

@@ -147,7 +147,7 @@ public class RecordCheck : MonoBehaviour {
 	
 	void extractSelectedTime()
 	{
-		timeFile = "C:\\Users\\player\\Documents\\ScavengerHunt\\TimeLimit.txt";
+		timeFile = "TimeLimit.txt";
 		StreamReader sr = new StreamReader(timeFile);
 		selTime = Convert.ToInt32(sr.ReadLine());
 		sr.Close();
@@ -182,9 +182,9 @@ public class RecordCheck : MonoBehaviour {
 		int k = 0;
 		ExtractBuildingInformation readScore = new ExtractBuildingInformation();
 		if(SHunt)
-			scoreFile = "C:\\Users\\player\\Documents\\ScavengerHunt\\TopScores.txt";
+			scoreFile = "TopScores.txt";
 		else
-			scoreFile = "C:\\Users\\player\\Documents\\ScavengerHunt\\TopBldgScore.txt";
+			scoreFile = "TopBldgScore.txt";
 		topScore = new string[2] {"One", "Two"};
 		min = new int[RANKINGS];
 		sec = new int[RANKINGS];

@@ -39,8 +39,8 @@ public class ScavengerMenu : MonoBehaviour {
 		ExtractBuildingInformation scoreRead = new ExtractBuildingInformation();
 		
 /******* Creates an arrays to hold top five shortest times *******/
-		scoreFile = @"C:\Users\player\Documents\ScavengerHunt\TopScores.txt";
-		timeFile = @"C:\Users\player\Documents\ScavengerHunt\TimeLimit.txt";
+		scoreFile = "TopScores.txt";
+		timeFile = "TimeLimit.txt";
 		// Placeholder only; readFileByLine gets this array by ref and may replace it, and the loop
 		// below uses whatever length comes back.
 		topScore = new string[] {"One", "Two"};

@@ -20,7 +20,7 @@ public class ScavengerTimer : MonoBehaviour
 
 	void Start()
 	{
-		timeFile = @"C:\Users\player\Documents\ScavengerHunt\TimeLimit.txt";
+		timeFile = "TimeLimit.txt";
 		StreamReader textFile = new StreamReader(timeFile);
 		
 		selTime =  Convert.ToInt32(textFile.ReadLine());

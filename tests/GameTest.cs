@@ -10,11 +10,11 @@ using Xunit;
 /// what it prints and the files that the game writes there.</summary>
 public abstract class GameTest : IDisposable
 {
-    protected const string ModeFile = @"C:\Users\player\Schools\Campus\Senior Project\Mode.txt";
-    protected const string SelectionFile = @"C:\Users\player\Schools\Campus\Senior Project\BuildSelInfo.txt";
-    protected const string ScoreFile = Scenes.GameFolder + "TopScores.txt";
-    protected const string TourScoreFile = Scenes.GameFolder + "TopBldgScore.txt";
-    protected const string LimitFile = Scenes.GameFolder + "TimeLimit.txt";
+    protected const string ModeFile = "Mode.txt";
+    protected const string SelectionFile = "BuildSelInfo.txt";
+    protected const string ScoreFile = "TopScores.txt";
+    protected const string TourScoreFile = "TopBldgScore.txt";
+    protected const string LimitFile = "TimeLimit.txt";
 
     private readonly TextWriter console = Console.Out;
     private readonly StringWriter output = new StringWriter();
