@@ -188,7 +188,7 @@ public class InitializeGame : MonoBehaviour {
 			switch(generateSector){
 			case 1:
 				if(spC1 && spCounter){
-					while (generateSector != 1){
+					while (generateSector == 1){
 						generateSector = rand.Next(1,6);
 					}
 				}
@@ -196,51 +196,51 @@ public class InitializeGame : MonoBehaviour {
 				if(!spC1){spC1 = true;}
 				// The spawn points must still exist here; destroySpawnPoints runs only after
 				// spawning.
-				Instantiate(items[j], GameObject.Find("SpawnPoint" + generatePoint).transform.position, Quaternion.identity);
+				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 6 * (generateSector - 1))).transform.position, Quaternion.identity);
 				break;
 				
 			case 2:
 				if(spC2 && spCounter){
-					while (generateSector != 2){
+					while (generateSector == 2){
 						generateSector = rand.Next(1,6);
 					}
 				}
 				if(spC2 && !spCounter){spCounter = true;}
 				if(!spC2){spC2 = true;}
-				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 6)).transform.position, Quaternion.identity);
+				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 6 * (generateSector - 1))).transform.position, Quaternion.identity);
 				break;
 
 			case 3:
 				if(spC3 && spCounter){
-					while (generateSector != 3){
+					while (generateSector == 3){
 						generateSector = rand.Next(1,6);
 					}
 				}
 				if(spC3 && !spCounter){spCounter = true;}
 				if(!spC3){spC3 = true;}
-				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 12)).transform.position, Quaternion.identity);
+				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 6 * (generateSector - 1))).transform.position, Quaternion.identity);
 				break;
 
 			case 4:
 				if(spC4 && spCounter){
-					while (generateSector != 4){
+					while (generateSector == 4){
 						generateSector = rand.Next(1,6);
 					}
 				}
 				if(spC4 && !spCounter){spCounter = true;}
 				if(!spC4){spC4 = true;}
-				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 18)).transform.position, Quaternion.identity);
+				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 6 * (generateSector - 1))).transform.position, Quaternion.identity);
 				break;
 
 			case 5:
 				if(spC5 && spCounter){
-					while (generateSector != 5){
+					while (generateSector == 5){
 						generateSector = rand.Next(1,6);
 					}
 				}
 				if(spC5 && !spCounter){spCounter = true;}
 				if(!spC5){spC5 = true;}
-				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 24)).transform.position, Quaternion.identity);
+				Instantiate(items[j], GameObject.Find("SpawnPoint" + (generatePoint + 6 * (generateSector - 1))).transform.position, Quaternion.identity);
 				break;
 			}
 			Debug.Log("Item " + j + " is in sector " + generateSector + " spawnpoint " + generatePoint + ".");

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -21,6 +23,24 @@ public class HuntTests : GameTest
         Assert.All(Enumerable.Range(1, 30), i => Assert.Null(GameObject.Find("SpawnPoint" + i)));
         Assert.Contains("Box: 08:00:000", printed);
         Assert.Contains("Box: 07:5", Run("wait 1"));
+
+        // Sector 1 already holds two items, so the third drawn there goes to the sector drawn again.
+        Engine.Reset();
+        Scenes.Load("Quad_Backup1");
+        InitializeGame game = Find<InitializeGame>("Game");
+        game.items.AddRange(new[] { game.item1, game.item2, game.item3, game.item4, game.item5, game.item6 });
+        Vector3 ninth = GameObject.Find("SpawnPoint9").transform.position;
+        typeof(InitializeGame).GetMethod("spawnItems", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(game, new object[] { new Draws(1, 1, 1, 2, 1, 3, 2, 3, 1, 4, 1, 5, 1) });
+        Assert.Equal(ninth, GameObject.Find("Cellphone(Clone)").transform.position);
+    }
+
+    /// <summary>Hands out the given numbers in turn.</summary>
+    private class Draws : System.Random
+    {
+        private readonly Queue<int> next;
+        public Draws(params int[] numbers) { next = new Queue<int>(numbers); }
+        public override int Next(int minValue, int maxValue) { return next.Dequeue(); }
     }
 
     [Fact]
