@@ -6,6 +6,9 @@ public class MyControls : MonoBehaviour {
 	public bool flashlightView = false;
 	private float normalView = 40;
 	private float zoomView = 15;
+	// Each button as it was at the last physics step, so that a held button toggles only once.
+	private bool inventoryHeld;
+	private bool disableViewHeld;
 
 	// Use this for initialization
 	void Start ()
@@ -24,7 +27,7 @@ public class MyControls : MonoBehaviour {
 		}
 
 		//Tell InventGUI to toggle inventory
-		if (Input.GetButton("Inventory Enable"))
+		if (Input.GetButton("Inventory Enable") && !inventoryHeld)
 		{
 			Debug.Log ("Inventory Enable button pressed...");
 	
@@ -33,8 +36,9 @@ public class MyControls : MonoBehaviour {
 			InventoryGUI i = GetComponent<InventoryGUI>();
 			i.toggleInventory();
 		}
+		inventoryHeld = Input.GetButton("Inventory Enable");
 
-		if (Input.GetButton("DisableView"))
+		if (Input.GetButton("DisableView") && !disableViewHeld)
 		{
 			MouseLook mouseLook = GetComponent<MouseLook> ();
 			CharacterMotor c = GetComponent<CharacterMotor> ();
@@ -42,5 +46,6 @@ public class MyControls : MonoBehaviour {
 			mouseLook.enabled = !mouseLook.enabled;
 			c.enabled = !c.enabled; 
 		}
+		disableViewHeld = Input.GetButton("DisableView");
 	}
 }

@@ -41,6 +41,16 @@ public class CampusTests : GameTest
 
         Assert.DoesNotContain("Window: Inventory", Run("button Inventory Enable"));
         Assert.Contains("Window: Inventory", Run("button Inventory Enable"));
+
+        // Held over two physics steps, each button toggles once.
+        for (int i = 0; i < 2; i++)
+        {
+            Engine.Press("Inventory Enable");
+            Engine.Press("DisableView");
+            Engine.RunFrame();
+        }
+        Assert.DoesNotContain("Window: Inventory", Run("wait 0.02"));
+        Assert.False(Find<MouseLook>("Main Camera").enabled);
     }
 
     [Fact]
