@@ -94,14 +94,14 @@ public class PickUpObjects : MonoBehaviour {
 			rigid.position = point; 
 			
 			//do we want to release the object
-			if(Input.GetKeyDown("r"))
+			if(Input.GetKey("r"))
 			{
 				// The release itself runs on the next FixedUpdate.
 				holdState = HoldState.Release;
 			}
 			
 			//Trying to grab/teleport inventory instantly (for testing)
-			if(Input.GetKeyDown("t"))
+			if(Input.GetKey("t"))
 			{
 				//reset state and freeze
 				holdState = HoldState.Free;
