@@ -143,8 +143,8 @@ public class InitializeGame : MonoBehaviour {
 		Debug.Log ("Scavenger Hunt Mode Initialized");
 		spawnItems(rand);
 		GameObject.Find("GUI").GetComponent<ItemCount>().activateGameComp();
-		GameObject.Find("GUI").GetComponent<RecordCheck>().intializeComponent();
-		GameObject.Find("GUI").GetComponent<ScavengerTimer>().initilialieTimer();
+		GameObject.Find("GUI").GetComponent<RecordCheck>().initializeComponent();
+		GameObject.Find("GUI").GetComponent<ScavengerTimer>().initializeTimer();
 		destroyLights();
 		destroySpawnPoints();
 	}
@@ -164,7 +164,7 @@ public class InitializeGame : MonoBehaviour {
 		}
 		#endregion
 		
-		GameObject.Find("GUI").GetComponent<TourTimer>().initilialieTimer();
+		GameObject.Find("GUI").GetComponent<TourTimer>().initializeTimer();
 		Debug.Log("Timer initialized");
 		#region Initialize Selected Buildings
 		initSelectedBuildings();

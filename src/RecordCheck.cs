@@ -240,7 +240,7 @@ public class RecordCheck : MonoBehaviour {
 		return GameObject.Find("GUI").GetComponent<ItemCount>().getCounter();
 	}
 	
-	public void intializeComponent()
+	public void initializeComponent()
 	{
 		SHunt = true;
 	}

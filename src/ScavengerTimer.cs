@@ -3,7 +3,7 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Counts down from the menu's chosen limit once initilialieTimer is called, and shows a game-over
+/// Counts down from the menu's chosen limit once initializeTimer is called, and shows a game-over
 /// box when the time runs out.
 /// </summary>
 public class ScavengerTimer : MonoBehaviour
@@ -59,7 +59,7 @@ public class ScavengerTimer : MonoBehaviour
 		if(SHunt)
 		{
 			// startTime is set in Awake, so the countdown includes the time before
-			// initilialieTimer was called.
+			// initializeTimer was called.
 			guiTime = maxTime - (Time.time - startTime);
 			
 			// grabs time in minutes, seconds, and fractions of second
@@ -85,7 +85,7 @@ public class ScavengerTimer : MonoBehaviour
 			}
 		}
 	}
-	public void initilialieTimer()
+	public void initializeTimer()
 	{
 		SHunt = true;
 	}

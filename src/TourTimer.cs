@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Counts up from level load. Nothing is drawn until initilialieTimer is called, but the elapsed
+/// Counts up from level load. Nothing is drawn until initializeTimer is called, but the elapsed
 /// time includes the wait.
 /// </summary>
 public class TourTimer : MonoBehaviour
@@ -37,7 +37,7 @@ public class TourTimer : MonoBehaviour
 			GUI.Box(new Rect((Screen.width/2)-50, (Screen.height/2)-250, 100, 30), textTime);	// dispalys timer
 		}
 	}
-	public void initilialieTimer()
+	public void initializeTimer()
 	{
 		VTour = true;
 	}
