@@ -26,7 +26,7 @@ public class BuildingCheckList : MonoBehaviour {
 	/// <summary>
 	/// Stores the count and starts every isFound entry at false.
 	/// </summary>
-	public void getBuildingCount(int bldgC)
+	public void setBuildingCount(int bldgC)
 	{
 		buildingCount = bldgC;
 		VRTour = true;

@@ -73,7 +73,7 @@ public class DisplayBuildingCount : MonoBehaviour {
 		VRTour = true;
 	}	
 
-	public bool getBuildingCount()
+	public bool getAllBuildingsFound()
 	{
 		return allBuildingsFound;
 	}

@@ -264,6 +264,6 @@ public class RecordCheck : MonoBehaviour {
 	
 	public bool checkBuildingFound()
 	{
-		return GameObject.Find("GUI").GetComponent<DisplayBuildingCount>().getBuildingCount();
+		return GameObject.Find("GUI").GetComponent<DisplayBuildingCount>().getAllBuildingsFound();
 	}
 }

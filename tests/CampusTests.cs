@@ -119,7 +119,7 @@ public class CampusTests : GameTest
         Assert.Throws<NullReferenceException>(() => list.appendBuilding("Ross Hall"));
         list.initBillboard();
         list.appendBuilding("Ross Hall");
-        list.getBuildingCount(3);
+        list.setBuildingCount(3);
         BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
         Assert.Equal(new[] { "Ross Hall" }, (List<string>)typeof(BuildingCheckList).GetField("billboard", flags).GetValue(list));
         Assert.Equal(new bool[3], (bool[])typeof(BuildingCheckList).GetField("isFound", flags).GetValue(list));
