@@ -9,7 +9,7 @@ public class DisplayBuildingCount : MonoBehaviour {
 	private int[] min;
 	private int[] sec;
 	private int[] fraction;
-	private string[] name;
+	private string[] names;
 	private Rect[] scoreLabel;
 	/// <summary>
 	/// -1 means no count is set. setCounter loads it and subtractCounter lowers it by one per call.
@@ -57,7 +57,7 @@ public class DisplayBuildingCount : MonoBehaviour {
 			{
 				// Minutes and seconds get two digits, the fraction three, and the name is
 				// right-aligned in 10 characters. 1, 5, 42 shows as "01:05:042".
-				GUI.Label(scoreLabel[i], string.Format(" {0:0}.\t\t\t\t\t{1, 10}\t\t\t\t\t{2:00}:{3:00}:{4:000}", i + 1, name[i], min[i], sec[i], fraction[i])); 
+				GUI.Label(scoreLabel[i], string.Format(" {0:0}.\t\t\t\t\t{1, 10}\t\t\t\t\t{2:00}:{3:00}:{4:000}", i + 1, names[i], min[i], sec[i], fraction[i])); 
 			}
 			
 			if (GUI.Button (new Rect (menuHoriz + 10, menuVert + 150, 160, 20), "Go To Main Menu"))
@@ -82,7 +82,7 @@ public class DisplayBuildingCount : MonoBehaviour {
 	private bool recordCheckComplete()
 	{
 		RecordCheck recordCheckInfo = GameObject.Find("GUI").GetComponent<RecordCheck>();
-		if (recordCheckInfo.getStatus(ref min, ref sec, ref fraction, ref name, ref scoreLabel))
+		if (recordCheckInfo.getStatus(ref min, ref sec, ref fraction, ref names, ref scoreLabel))
 		{
 			// Cleared once records arrive, while recordCheck stays set.
 			allBuildingsFound = false;

@@ -49,7 +49,7 @@ public class DisplayBuildingInfo : MonoBehaviour {
 
 	public float maxDistance = 10;
 
-	int light = -1;
+	int lightNumber = -1;
 	
 	// Use this for initialization
 	void Start () {
@@ -109,11 +109,11 @@ public class DisplayBuildingInfo : MonoBehaviour {
 			// index was assigned, since -1 means none, and leaves it -1. It then undoes the freeze
 			// applied in OnMouseUp.
 			if(GUI.Button(new Rect(Screen.width/2-100,Screen.height/2+240,200,30),"Continue")){
-				Debug.Log("Light Number: " + light);
-				if(light != -1){
-					Destroy(GameObject.Find("SelBuilding" + light));
+				Debug.Log("Light Number: " + lightNumber);
+				if(lightNumber != -1){
+					Destroy(GameObject.Find("SelBuilding" + lightNumber));
 					GameObject.Find("GUI").GetComponent<DisplayBuildingCount>().subtractCounter();
-					light = -1;
+					lightNumber = -1;
 				}
 				Time.timeScale = 1;
 				GameObject.Find("Main Camera").GetComponent<MouseLook>().enabled = true;
@@ -172,7 +172,7 @@ public class DisplayBuildingInfo : MonoBehaviour {
 	/// i matches the SelBuilding{i} highlight that is destroyed on Continue.
 	/// </summary>
 	public void setBillBoardLight(int i){
-		light = i;
+		lightNumber = i;
 	}
 	/// <summary>
 	/// Same fetch as Start, but with per-building markers such as "&lt;!--About X--&gt;&lt;p&gt;".

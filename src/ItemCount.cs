@@ -17,7 +17,7 @@ public class ItemCount : MonoBehaviour {
 	private int[] min;
 	private int[] sec;
 	private int[] fraction;
-	private string[] name;
+	private string[] names;
 	
 	private Rect[] scoreLabel;
 	public void addItem(){
@@ -46,7 +46,7 @@ public class ItemCount : MonoBehaviour {
 			for(int i = 0; i < 5; i++){
 				// Assumes RecordCheck filled at least five entries. Time prints as 00:00:000, so
 				// 2, 5, 37 shows as "02:05:037".
-				GUI.Label(scoreLabel[i], String.Format(" {0:0}.\t\t\t\t\t{1, 10}\t\t\t\t\t{2:00}:{3:00}:{4:000}",i + 1,  name[i], min[i], sec[i], fraction[i]));
+				GUI.Label(scoreLabel[i], String.Format(" {0:0}.\t\t\t\t\t{1, 10}\t\t\t\t\t{2:00}:{3:00}:{4:000}",i + 1,  names[i], min[i], sec[i], fraction[i]));
 			}
 			
 			if(GUI.Button(new Rect(menuHoriz + 10, menuVert + 150, 160, 20),"Go To Main Menu")){
@@ -65,6 +65,6 @@ public class ItemCount : MonoBehaviour {
 	}
 
     private bool checkIfRecordFinished() {
-        return GameObject.Find("GUI").GetComponent<RecordCheck>().getStatus(ref min, ref sec, ref fraction, ref name, ref scoreLabel);
+        return GameObject.Find("GUI").GetComponent<RecordCheck>().getStatus(ref min, ref sec, ref fraction, ref names, ref scoreLabel);
     }
 }

@@ -27,7 +27,7 @@ public class RecordCheck : MonoBehaviour {
 	private int[] min;
 	private int[] sec;
 	private int[] fraction;
-	private string[] name;
+	private string[] names;
 	private Rect[] scoreLabel;
 	private string newName;
 	private int[] tempMin;
@@ -97,7 +97,7 @@ public class RecordCheck : MonoBehaviour {
 									min[j+1]=tempMin[j];
 									sec[j+1]=tempSec[j];
 									fraction[j+1]=tempFraction[j];
-									name[j+1]=tempName[j];
+									names[j+1]=tempName[j];
 								}
 							}
 							stopUpdating = true;
@@ -122,8 +122,8 @@ public class RecordCheck : MonoBehaviour {
 					newName = Regex.Replace(newName, "[^a-zA-Z0-9 ]", string.Empty);
 					// The name is stored on every repaint, so the table holds whatever was typed
 					// when Continue is pressed.
-					name[ranking] = newName;
-					Debug.Log("Name: "+name[ranking]+" min: "+min[ranking]+" sec: "+sec[ranking]+" fraction: "+fraction[ranking]+".");
+					names[ranking] = newName;
+					Debug.Log("Name: "+names[ranking]+" min: "+min[ranking]+" sec: "+sec[ranking]+" fraction: "+fraction[ranking]+".");
 					if(GUI.Button(new Rect(menuHoriz+50, menuVert+70, 190, 20), "Continue"))
 					{
 						recordInformation = true;
@@ -189,7 +189,7 @@ public class RecordCheck : MonoBehaviour {
 		min = new int[RANKINGS];
 		sec = new int[RANKINGS];
 		fraction = new int[RANKINGS];
-		name = new string[RANKINGS];
+		names = new string[RANKINGS];
 		scoreLabel = new Rect[RANKINGS];
 		tempName = new string[RANKINGS];
 		tempMin = new int[RANKINGS];
@@ -202,7 +202,7 @@ public class RecordCheck : MonoBehaviour {
 		// body itself advances i through the group.
 		for(int i = 0; i<topScore.Length; i++)
 		{
-			name[k] = tempName[k] = topScore[i];
+			names[k] = tempName[k] = topScore[i];
 			i++;
 			min[k] = tempMin[k] = Convert.ToInt32(topScore[i]);
 			i++;
@@ -227,7 +227,7 @@ public class RecordCheck : MonoBehaviour {
 		StreamWriter sw = new StreamWriter(scoreFile);
 		for(int i = 0; i<RANKINGS;i++)
 		{
-			sw.WriteLine(name[i]);
+			sw.WriteLine(names[i]);
 			sw.WriteLine(min[i]);
 			sw.WriteLine(sec[i]);
 			sw.WriteLine(fraction[i]);
@@ -256,7 +256,7 @@ public class RecordCheck : MonoBehaviour {
 			m = min;
 			se = sec;
 			f = fraction;
-			n = name;
+			n = names;
 			sc = scoreLabel;
 		}		
 		return recordFinished;

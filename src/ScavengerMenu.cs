@@ -16,7 +16,7 @@ public class ScavengerMenu : MonoBehaviour {
 	int[] min;					//holds the top five shortest minuttes
 	int[] sec;					//holds the top five shortest times
 	int[] fraction;			//holds the top five shortest times
-	string[] name;				//holds the name of the person who scored the top five shortest time
+	string[] names;				//holds the name of the person who scored the top five shortest time
 	Rect[] scoreLabel;			//label holding the time and names for the top five
 
 	/******** Properities *******/
@@ -47,7 +47,7 @@ public class ScavengerMenu : MonoBehaviour {
 		min = new int[5];
 		sec = new int[5];
 		fraction = new int[5];
-		name = new string[5];
+		names = new string[5];
 		scoreLabel = new Rect[5];
 		scoreRead.readFileByLine(ref topScore, scoreFile);
 		
@@ -56,7 +56,7 @@ public class ScavengerMenu : MonoBehaviour {
 		// four lines and at most five records.
 		for(int jj = 0; jj < topScore.Length; jj++)
 		{
-			name[index] = topScore[jj];
+			names[index] = topScore[jj];
 			jj++;
 			// Convert.ToInt32 throws FormatException if a time line is not a whole number.
 			min[index] = Convert.ToInt32(topScore[jj]);
@@ -107,7 +107,7 @@ public class ScavengerMenu : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width/2-550, Screen.height/2-250, 280, 30), "Rank\t\t\t\t\tName\t\t\t\t\tTime");
 		
 		for(int ii = 0; ii < 5; ii++)
-			GUI.Label(scoreLabel[ii], System.String.Format(" {0:0}.\t\t\t\t\t{1, 10}\t\t\t\t\t{2:00}:{3:00}:{4:000}", ii+1, name[ii], min[ii], sec[ii], fraction[ii]));
+			GUI.Label(scoreLabel[ii], System.String.Format(" {0:0}.\t\t\t\t\t{1, 10}\t\t\t\t\t{2:00}:{3:00}:{4:000}", ii+1, names[ii], min[ii], sec[ii], fraction[ii]));
 	}
 	
 	void TimeLimitSelector(int windowID)
