@@ -80,7 +80,7 @@ public class RecordCheck : MonoBehaviour {
 					for(int i = 0; i<RANKINGS; i++)
 					{
 						// For example 2 min, 5 sec, 30 hundredths gives 125.3 seconds.
-						rankingTime = Convert.ToSingle(min[i])*60.0f+Convert.ToSingle(sec[i])+Convert.ToSingle(fraction[i])/100.0f;
+						rankingTime = min[i]*60.0f+sec[i]+fraction[i]/100.0f;
 						
 						// Rankings are ascending, so the first slower entry is where the new time
 						// goes.

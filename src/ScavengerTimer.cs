@@ -74,7 +74,7 @@ public class ScavengerTimer : MonoBehaviour
 		/******** If time reached zero diplay game over screen and disable mouse look script *******/
 			if(guiTime < 0)
 			{
-				((MouseLook)(GameObject.Find("Main Camera")).GetComponent<MouseLook>()).enabled = false;
+				GameObject.Find("Main Camera").GetComponent<MouseLook>().enabled = false;
 				// With timeScale 0, Time.time stops, so guiTime stays negative and the game-over
 				// box keeps drawing.
 				Time.timeScale = 0;

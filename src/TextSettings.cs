@@ -20,7 +20,6 @@ public class TextSettings : MonoBehaviour {
 	void Update () {
 		//commit text to TextMesh if requested.
 		if (changeTextToggle == true) {
-			t.text = t.text;
 			Debug.Log("Text applied to "+newText);
 			changeTextToggle = false;
 			// A null text throws here.
