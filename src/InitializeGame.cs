@@ -65,7 +65,7 @@ public class InitializeGame : MonoBehaviour {
 
 		#region Variable Initialization
 		building = new bool[BUILDING_COUNT];//boolean array based on the data grabbed from the menu processing file
-		billboardName = new string[16];
+		billboardName = new string[BUILDING_COUNT];
 		billboardName[0] = "AnsariBillboard";
 		billboardName[1] = "ClarkAdminBillboard";
 		billboardName[2] = "FradsenHumBillboard";

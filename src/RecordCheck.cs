@@ -91,7 +91,7 @@ public class RecordCheck : MonoBehaviour {
 							// place; the fifth entry drops off.
 							for(int j = ranking; j<RANKINGS; j++)
 							{
-								if((j+1)<5)
+								if((j+1)<RANKINGS)
 								{
 							
 									min[j+1]=tempMin[j];
